@@ -1,0 +1,6 @@
+namespace ZenvaTix.Core.Annotations;
+
+public interface IService
+{
+    ServiceState ServiceState { get; }
+}

@@ -1,0 +1,8 @@
+namespace ZenvaTix.Core.Annotations;
+
+public enum ServiceState
+{
+    NotReady,
+    Available,
+    NotAvailable,
+}
