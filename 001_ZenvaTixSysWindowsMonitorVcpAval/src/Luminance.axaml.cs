@@ -24,10 +24,16 @@ namespace ZenvaTix.Sys.Windows.MonitorVcp.Avalonia
             get => GetValue<ISystemMonitorsService>(MonitorsProperty);
             set
             {
-                // Only assignments through this property reach the view model; values set directly
-                // on MonitorsProperty bypass this setter.
-                ViewModel.Monitors = value;
                 SetValue(MonitorsProperty, value);
+            }
+        }
+
+        protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
+        {
+            base.OnPropertyChanged(change);
+            if (change.Property == MonitorsProperty)
+            {
+                ViewModel.Monitors = Monitors;
             }
         }
 

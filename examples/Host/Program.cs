@@ -1,0 +1,32 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Media;
+using Avalonia.Themes.Fluent;
+using ZenvaTix.Sys.Windows.Monitors;
+using ZenvaTix.Sys.Windows.MonitorVcp.Avalonia;
+
+// The host program's part: it shows the parts' windows over the stand-in monitors.
+AppBuilder.Configure<App>().UsePlatformDetect().StartWithClassicDesktopLifetime(args);
+
+class App : Application
+{
+    public override void Initialize() => Styles.Add(new FluentTheme());
+
+    public override void OnFrameworkInitializationCompleted()
+    {
+        var monitors = new SystemMonitorsService(
+            new SystemMonitor("DISPLAY1", 0, 100, 60),
+            new SystemMonitor("DISPLAY2", 20, 80, 40));
+        var desktop = (IClassicDesktopStyleApplicationLifetime)ApplicationLifetime;
+        desktop.MainWindow = new Window
+        {
+            Title = "Luminance",
+            Width = 400,
+            Height = 60,
+            Background = Brushes.Black,
+            Content = new Luminance { Monitors = monitors },
+        };
+        base.OnFrameworkInitializationCompleted();
+    }
+}
