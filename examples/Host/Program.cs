@@ -3,6 +3,7 @@ using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Media;
 using Avalonia.Themes.Fluent;
+using LittleBigMouse.Plugin.Layout.Avalonia.Rulers;
 using ZenvaTix.Sys.Windows.Monitors;
 using ZenvaTix.Sys.Windows.MonitorVcp.Avalonia;
 
@@ -25,8 +26,18 @@ class App : Application
             Width = 400,
             Height = 60,
             Background = Brushes.Black,
+            WindowStartupLocation = WindowStartupLocation.CenterScreen,
             Content = new Luminance { Monitors = monitors },
         };
+        if (desktop.Args is [var widthMm, var heightMm])
+        {
+            var panel = new RulerPanelView { DataContext = new RulerPanelViewModel(double.Parse(widthMm), double.Parse(heightMm)) };
+            var screen = panel.Screens.Primary ?? panel.Screens.All[0]; // Xvfb flags no screen as primary
+            panel.Position = screen.Bounds.Position;
+            panel.Width = screen.Bounds.Width / screen.Scaling;
+            panel.Height = screen.Bounds.Height / screen.Scaling;
+            panel.Show();
+        }
         base.OnFrameworkInitializationCompleted();
     }
 }
