@@ -34,7 +34,8 @@ public static class WinUser
     {
         if (X11.Display == IntPtr.Zero || hWnd == IntPtr.Zero) return false;
 
-        var rectangles = WinGdi.Regions[hRgn]
+        WinGdi.Regions.Remove(hRgn, out var region); // the window takes the region over
+        var rectangles = region
             .Select(r => new X11.XRectangle((short)r.Left, (short)r.Top, (ushort)r.Width, (ushort)r.Height)).ToArray();
         X11.XShapeCombineRectangles(X11.Display, hWnd, X11.ShapeBounding, 0, 0, rectangles, rectangles.Length, X11.ShapeSet, X11.Unsorted);
         X11.XFlush(X11.Display);
@@ -78,7 +79,7 @@ public static class WinGdi
     private static bool Contains(WinDef.Rect[] region, int x, int y) =>
         region.Any(r => r.Left <= x && x < r.Right && r.Top <= y && y < r.Bottom);
 
-    public static bool DeleteDC(IntPtr handle) => Regions.Remove(handle);
+    public static bool DeleteObject(IntPtr handle) => Regions.Remove(handle);
 }
 
 internal static class X11

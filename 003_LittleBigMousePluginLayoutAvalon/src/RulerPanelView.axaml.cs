@@ -40,10 +40,10 @@ public partial class RulerPanelView : Window
         var inner = WinUser.CreateRectRgn(border, border, rc.Width - border, rc.Height - border);
         // XOR keeps only the frame, so clicks in the middle pass through.
         WinGdi.CombineRgn(outer,outer, inner, WinGdi.CombineRgnStyles.RGN_XOR);
+        // The window now owns outer; only inner is ours to delete.
         WinUser.SetWindowRgn(handle, outer, redraw: true);
 
-        WinGdi.DeleteDC(outer);
-        WinGdi.DeleteDC(inner);
+        WinGdi.DeleteObject(inner);
 
     }
 
